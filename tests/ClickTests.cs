@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using RabbitHole;
 using Xunit;
 
 namespace RabbitHole.Tests
