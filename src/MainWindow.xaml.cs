@@ -4,8 +4,6 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using RabbitHole;
-
 
 namespace RabbitHole
 {
