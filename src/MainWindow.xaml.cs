@@ -38,16 +38,15 @@ namespace RabbitHole
             }
             
             Point curPos = Mouse.GetPosition(this);
-            Point tp = new Point(curPos.X, curPos.Y);
             // Next(1, 15) yields 1..14 and Next(1, 21) yields 1..20, so index 0 is only reached
             // through the modulo when the list is short enough to wrap.
-            Point tpr = new Point(Convert.ToDouble(xValues[random.Next(1, 15) % xValues.Length]), Convert.ToDouble(yValues[random.Next(1, 21) % yValues.Length]));
+            Point target = new Point(Convert.ToDouble(xValues[random.Next(1, 15) % xValues.Length]), Convert.ToDouble(yValues[random.Next(1, 21) % yValues.Length]));
 
             ResourceKeyBuilder keyBuilder = new ResourceKeyBuilder();
             string key = keyBuilder.BuildKey();
 
             // Exact double equality, so the pointer must sit precisely on the listed coordinate.
-            if (tp == tpr)
+            if (curPos == target)
             {
                 string img;
                 using (StreamReader reader = new StreamReader(thisExe.GetManifestResourceStream(enc)))
@@ -57,7 +56,7 @@ namespace RabbitHole
                 byte[] imageBytes = Convert.FromBase64String(img);
                 // The XOR output must be valid image bytes, or decoding fails when the BitmapImage
                 // loads.
-                System.IO.MemoryStream ms = new System.IO.MemoryStream(XorWithKey(imageBytes, key));
+                MemoryStream ms = new MemoryStream(XorWithKey(imageBytes, key));
 
                 BitmapImage image = new BitmapImage();
 
