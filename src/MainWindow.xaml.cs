@@ -69,7 +69,7 @@ namespace RabbitHole
             else
             {
                 // The caption reports the clicked position, not the target.
-                MessageBox.Show("The egg is not here and has moved to a new location! Please try again.", $"X={tp.X}, Y={tp.Y}", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show("The egg is not here and has moved to a new location! Please try again.", $"X={curPos.X}, Y={curPos.Y}", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 

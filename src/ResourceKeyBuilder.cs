@@ -16,7 +16,7 @@ namespace RabbitHole
             var assembly = Assembly.GetExecutingAssembly();
             foreach (int i in Enumerable.Range(1, 10))
             {
-                var resourceName = "RabbitHole.Resources." + i.ToString() + ".txt";
+                var resourceName = "RabbitHole.Resources." + i + ".txt";
                 string content;
                 using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(resourceName)))
                 {
